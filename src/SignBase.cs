@@ -33,8 +33,15 @@ public class SignBase : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The letter's art is missing, so each letter is a blank child named after it.
+	/// </summary>
 	private void CreateLetter(float pXOffset, char pLetter)
 	{
+		GameObject letter = new GameObject(pLetter.ToString());
+		letter.transform.SetParent(this.container.transform);
+		letter.transform.localPosition = new Vector3(pXOffset, 0f, 0f);
+		letter.transform.localRotation = Quaternion.identity;
 	}
 
 	private void ClearContainer()
