@@ -19,11 +19,6 @@ namespace UnityEngine
 		{
 			return new Vector2(pVector.x, pVector.y);
 		}
-
-		public override string ToString()
-		{
-			return string.Format("({0:F2}, {1:F2})", this.x, this.y);
-		}
 	}
 
 	public struct Vector3

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return this.parentTransform; }
-			set { this.SetParent(value); }
 		}
 
 		/// <summary>
@@ -62,7 +61,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return this.rotation.eulerAngles; }
-			set { this.rotation = Quaternion.Euler(value); }
 		}
 
 		public Vector3 localEulerAngles

@@ -10,7 +10,7 @@ public class CreatureTests : SceneTest
 		GameObject obstacle = new GameObject("Obstacle");
 		obstacle.layer = LayerMask.NameToLayer("Obstacles");
 		obstacle.transform.position = pPosition;
-		obstacle.AddComponent<BoxCollider>();
+		obstacle.AddComponent<BoxCollider>().size = new Vector3(1f, 6f, 1f);
 		return obstacle;
 	}
 
@@ -34,9 +34,10 @@ public class CreatureTests : SceneTest
 		Run(1f);
 		Assert.Equal(-1f, creature.transform.position.x, 1);
 		Assert.Equal(-1f, creature.transform.forward.x, 3);
-		Assert.InRange(creature.body.localPosition.y, 0.01f, 2f);
+		float bob = creature.body.localPosition.y;
 		Run(8f);
 		Assert.Equal(-7f, creature.transform.position.x, 1);
+		Assert.NotEqual(bob, creature.body.localPosition.y);
 		Assert.Equal(1f, creature.transform.forward.x, 3);
 		Obstacle(creature.transform.position + new Vector3(5f, 0f, 0f));
 		Run(1f);
