@@ -27,6 +27,7 @@ public static class Program
 		GameObject car = new GameObject("Car");
 		car.layer = LayerMask.NameToLayer("Vehicles");
 		car.AddComponent<Rigidbody>();
+		car.AddComponent<BoxCollider>();
 		VehicleBase vehicle = car.AddComponent<VehicleBase>();
 		vehicle.isActivated = true;
 		car.AddComponent<CameraFocusPoint>().cameraFocusPoint = car.transform;
@@ -61,12 +62,11 @@ public static class Program
 		creature.body.SetParent(creatureObject.transform);
 
 		Run(1f);
-		Console.WriteLine("Platform waits at {0}; the camera follows the car: {1}", deck.transform.position, vehicle.isActivated);
+		Console.WriteLine("Platform waits at {0}; the car is active: {1}", deck.transform.position, vehicle.isActivated);
 		platform.SetButtonReceiver(true);
 		Run(10f);
 		Console.WriteLine("Button held 10 s: platform at {0}; the camera shows it, the car is suspended: {1}", deck.transform.position, !vehicle.isActivated);
 		Console.WriteLine("The creature walked its path from (0.00, 0.00, 0.00) to {0}", creatureObject.transform.position);
-		car.AddComponent<BoxCollider>();
 		creatureObject.SendMessage("OnTriggerEnter", car.GetComponent<BoxCollider>());
 		Run(0.1f);
 		Console.WriteLine("The car touched it: creature gone: {0}, stars left: {1}", creature == null, Singleton<StarManager>.Instance.stars);

@@ -320,11 +320,7 @@ namespace UnityEngine
 			}
 			foreach (Coroutine coroutine in coroutines.ToArray())
 			{
-				if (!coroutines.Contains(coroutine) || !coroutine.Ready)
-				{
-					continue;
-				}
-				if (!Runs(coroutine.owner) || !coroutine.Advance())
+				if (coroutines.Contains(coroutine) && (!Runs(coroutine.owner) || (coroutine.Ready && !coroutine.Advance())))
 				{
 					coroutines.Remove(coroutine);
 				}
