@@ -190,6 +190,10 @@ public class PlatformBase : MonoBehaviour, IButton
 					}
 					float num4 = this.rb.velocity.magnitude / 5f;
 					num4 = Mathf.Clamp(num4, 0f, 0.75f);
+					if (this.engineSound == null)
+					{
+						this.engineSound = MasterAudio.PlaySound("engine_fork", 0f, null, 0f, null, false, false);
+					}
 					if (this.engineSound != null)
 					{
 						this.engineSound.ActingVariation.VarAudio.pitch = num4;
@@ -209,6 +213,7 @@ public class PlatformBase : MonoBehaviour, IButton
 					if (this.engineSound != null)
 					{
 						this.engineSound.ActingVariation.Stop(false);
+						this.engineSound = null;
 					}
 					this.percent = 1f;
 				}
@@ -228,6 +233,10 @@ public class PlatformBase : MonoBehaviour, IButton
 				}
 				float num6 = this.rb.velocity.magnitude / 5f;
 				num6 = Mathf.Clamp(num6, 0f, 0.75f);
+				if (this.engineSound == null)
+				{
+					this.engineSound = MasterAudio.PlaySound("engine_fork", 0f, null, 0f, null, false, false);
+				}
 				if (this.engineSound != null)
 				{
 					this.engineSound.ActingVariation.VarAudio.pitch = num6;
@@ -246,6 +255,7 @@ public class PlatformBase : MonoBehaviour, IButton
 				if (this.engineSound != null)
 				{
 					this.engineSound.ActingVariation.Stop(false);
+					this.engineSound = null;
 				}
 			}
 			break;

@@ -67,12 +67,10 @@ public class TutorialManager : Singleton<TutorialManager>
 
 	public void TutorialClick()
 	{
-		if(tutorialAction != null)
-		{
-			tutorialAction();
-			// Cleared after running so a second click cannot repeat the action.
-			tutorialAction = null;
-		}
+		// Cleared before running so a second click cannot repeat the action, and the action runs
+		// after the mask is hidden so that it may chain the next step with MakeTutorial.
+		System.Action action = tutorialAction;
+		tutorialAction = null;
 		
 		if(toggle != null)
 		{
@@ -82,5 +80,9 @@ public class TutorialManager : Singleton<TutorialManager>
 		maskObject.SetActive(false);
 		maskBG.SetActive(false);
 
+		if(action != null)
+		{
+			action();
+		}
 	}
 }

@@ -136,6 +136,12 @@ public class ControlsTests : SceneTest
 		Assert.False(tutorial.maskBG.activeSelf);
 		Run(1f);
 		Assert.False(tutorial.maskObject.activeSelf);
+		tutorial.MakeTutorial(new Vector2(10f, 20f), 50f, () => tutorial.MakeTutorial(new Vector2(30f, 40f), 60f, () => clicks++));
+		tutorial.TutorialClick();
+		Assert.True(tutorial.maskBG.activeSelf);
+		Assert.Equal(60f, tutorial.mask.sizeDelta.x);
+		tutorial.TutorialClick();
+		Assert.Equal(2, clicks);
 	}
 
 	private static SettingsPopUp Settings()

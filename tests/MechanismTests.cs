@@ -151,18 +151,20 @@ public class MechanismTests : SceneTest
 	{
 		PlatformBase platform = Platform(PlatformType.ONEWAY);
 		Run(0.02f);
-		AudioSource engine = Object.FindObjectsOfType<AudioSource>().Single(pSound => pSound.gameObject.name == "engine_fork");
 		platform.SetButtonReceiver(true);
 		Run(0.5f);
 		Assert.InRange(platform.platform.transform.position.x, 0.1f, 3.9f);
+		AudioSource engine = MasterAudio.Playing.Single(pSound => pSound.VarAudio.gameObject.name == "engine_fork").VarAudio;
 		Assert.InRange(engine.pitch, 0.01f, 0.75f);
 		Assert.Equal(engine.pitch, engine.volume);
 		Run(6f);
 		Assert.Equal(1f, platform.percent);
 		Assert.Contains(MasterAudio.Playing, pSound => pSound.VarAudio.gameObject.name == "elevator_stop2");
+		Assert.DoesNotContain(MasterAudio.Playing, pSound => pSound.VarAudio.gameObject.name == "engine_fork");
 		platform.SetButtonReceiver(false);
 		Run(1f);
 		Assert.InRange(platform.percent, 0.01f, 0.99f);
+		Assert.Contains(MasterAudio.Playing, pSound => pSound.VarAudio.gameObject.name == "engine_fork");
 		Run(6f);
 		Assert.Equal(0f, platform.percent);
 	}
