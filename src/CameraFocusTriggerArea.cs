@@ -32,8 +32,8 @@ public class CameraFocusTriggerArea : MonoBehaviour
 
 	private void OnDrawGizmos()
 	{
-		BoxCollider component = base.GetComponent<BoxCollider>();
-		Gizmos.DrawWireCube(base.transform.position + component.center, component.size);
+		BoxCollider box = base.GetComponent<BoxCollider>();
+		Gizmos.DrawWireCube(base.transform.position + box.center, box.size);
 	}
 
 	private void OnTriggerEnter(Collider other)
@@ -43,25 +43,25 @@ public class CameraFocusTriggerArea : MonoBehaviour
 			return;
 		}
 		// VehicleDummy bodies are ignored entirely.
-		VehicleDummy component = other.attachedRigidbody.gameObject.GetComponent<VehicleDummy>();
-		if (component != null)
+		VehicleDummy dummy = other.attachedRigidbody.gameObject.GetComponent<VehicleDummy>();
+		if (dummy != null)
 		{
 			return;
 		}
-		CameraFocusPoint component2 = other.attachedRigidbody.gameObject.GetComponent<CameraFocusPoint>();
-		if (component2 != null)
+		CameraFocusPoint focusPoint = other.attachedRigidbody.gameObject.GetComponent<CameraFocusPoint>();
+		if (focusPoint != null)
 		{
 			if (!this.triggerOnlyCars)
 			{
-				this.linkedCameraFocusPoint.cameraFocusPoint = component2.cameraFocusPoint;
+				this.linkedCameraFocusPoint.cameraFocusPoint = focusPoint.cameraFocusPoint;
 			}
 			else
 			{
-				VehicleBase component3 = other.attachedRigidbody.gameObject.GetComponent<VehicleBase>();
-				if (component3 != null)
+				VehicleBase car = other.attachedRigidbody.gameObject.GetComponent<VehicleBase>();
+				if (car != null)
 				{
-					this.linkedCameraFocusPoint.cameraFocusPoint = component2.cameraFocusPoint;
-					this.currentCar = component3;
+					this.linkedCameraFocusPoint.cameraFocusPoint = focusPoint.cameraFocusPoint;
+					this.currentCar = car;
 				}
 				else
 				{

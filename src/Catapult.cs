@@ -8,14 +8,14 @@ public class Catapult : TurnTableBase
 	public override void OnDrawGizmos()
 	{
 		Gizmos.color = Color.red;
-		Vector3 a = this.myBase.transform.position + base.transform.forward * 20f;
+		Vector3 lineEnd = this.myBase.transform.position + base.transform.forward * 20f;
 		if (this.angles == null)
 		{
 			return;
 		}
 		for (int i = 0; i < this.angles.Length; i++)
 		{
-			Gizmos.DrawLine(this.myBase.transform.position, PlatformUtils.RotatePointAroundPivot(a, this.myBase.transform.position, new Vector3(0f, 0f, this.angles[i])));
+			Gizmos.DrawLine(this.myBase.transform.position, PlatformUtils.RotatePointAroundPivot(lineEnd, this.myBase.transform.position, new Vector3(0f, 0f, this.angles[i])));
 		}
 	}
 

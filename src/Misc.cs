@@ -5,15 +5,15 @@ public class Misc
 
 	public static Vector2[] GetVector2(Vector3[] pVertices)
 	{
-		Vector2[] vector2 = new Vector2[pVertices.Length];
+		Vector2[] points = new Vector2[pVertices.Length];
 
-		for(int i = 0; i < vector2.Length; i++)
+		for(int i = 0; i < points.Length; i++)
 		{
 			// Each element drops its z; only x and y are kept.
-			vector2[i] = pVertices[i];
+			points[i] = pVertices[i];
 		}
 
-		return vector2;
+		return points;
 	}
 
 	public static float GetAngle(Vector3 p1, Vector3 p2)

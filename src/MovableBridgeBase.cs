@@ -34,25 +34,25 @@ public class MovableBridgeBase : MonoBehaviour, IButton
 			return;
 		}
 		this.opened = pState;
-		CameraFocusPoint component = base.gameObject.GetComponent<CameraFocusPoint>();
+		CameraFocusPoint focusPoint = base.gameObject.GetComponent<CameraFocusPoint>();
 		switch (this.zoomtype)
 		{
 		case ZOOMTYPE.ON:
-			if (component != null && pState)
+			if (focusPoint != null && pState)
 			{
-				base.StartCoroutine(PlatformUtils.SetCamera(component, null));
+				base.StartCoroutine(PlatformUtils.SetCamera(focusPoint, null));
 			}
 			break;
 		case ZOOMTYPE.OFF:
-			if (component != null && !pState)
+			if (focusPoint != null && !pState)
 			{
-				base.StartCoroutine(PlatformUtils.SetCamera(component, null));
+				base.StartCoroutine(PlatformUtils.SetCamera(focusPoint, null));
 			}
 			break;
 		case ZOOMTYPE.ALWAYS:
-			if (component != null)
+			if (focusPoint != null)
 			{
-				base.StartCoroutine(PlatformUtils.SetCamera(component, null));
+				base.StartCoroutine(PlatformUtils.SetCamera(focusPoint, null));
 			}
 			break;
 		}

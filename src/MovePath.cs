@@ -11,12 +11,12 @@ public class MovePath : MonoBehaviour
 	{
 		get
 		{
-			float num = 0f;
+			float total = 0f;
 			for (int i = 1; i < this.waypoints.Length; i++)
 			{
-				num += Vector3.Distance(this.waypoints[i - 1].position, this.waypoints[i].position);
+				total += Vector3.Distance(this.waypoints[i - 1].position, this.waypoints[i].position);
 			}
-			return num;
+			return total;
 		}
 	}
 
@@ -34,12 +34,12 @@ public class MovePath : MonoBehaviour
 		{
 			Vector3 from = this.waypoints[i - 1].position;
 			Vector3 to = this.waypoints[i].position;
-			float num = Vector3.Distance(from, to);
-			if (pLength <= num)
+			float segment = Vector3.Distance(from, to);
+			if (pLength <= segment)
 			{
-				return pLength <= 0f ? from : from + (to - from) * (pLength / num);
+				return pLength <= 0f ? from : from + (to - from) * (pLength / segment);
 			}
-			pLength -= num;
+			pLength -= segment;
 		}
 		return this.waypoints[this.waypoints.Length - 1].position;
 	}

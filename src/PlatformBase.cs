@@ -44,25 +44,25 @@ public class PlatformBase : MonoBehaviour, IButton
 		}
 		if (this.activated != pState)
 		{
-			CameraFocusPoint component = base.gameObject.GetComponent<CameraFocusPoint>();
+			CameraFocusPoint focusPoint = base.gameObject.GetComponent<CameraFocusPoint>();
 			switch (this.zoomtype)
 			{
 			case ZOOMTYPE.ON:
-				if (component != null && pState)
+				if (focusPoint != null && pState)
 				{
-					base.StartCoroutine(PlatformUtils.SetCamera(component, this.cameraFocusTriggerArea));
+					base.StartCoroutine(PlatformUtils.SetCamera(focusPoint, this.cameraFocusTriggerArea));
 				}
 				break;
 			case ZOOMTYPE.OFF:
-				if (component != null && !pState)
+				if (focusPoint != null && !pState)
 				{
-					base.StartCoroutine(PlatformUtils.SetCamera(component, this.cameraFocusTriggerArea));
+					base.StartCoroutine(PlatformUtils.SetCamera(focusPoint, this.cameraFocusTriggerArea));
 				}
 				break;
 			case ZOOMTYPE.ALWAYS:
-				if (component != null)
+				if (focusPoint != null)
 				{
-					base.StartCoroutine(PlatformUtils.SetCamera(component, this.cameraFocusTriggerArea));
+					base.StartCoroutine(PlatformUtils.SetCamera(focusPoint, this.cameraFocusTriggerArea));
 				}
 				break;
 			}
@@ -137,24 +137,24 @@ public class PlatformBase : MonoBehaviour, IButton
 				// The step is scaled by path length so that speed is uniform in world units. The
 				// ease factor is 0.5 at the ends and 1.5 at the middle, so for example percent
 				// 0.25 gives ×1.0.
-				float num = Time.smoothDeltaTime / this.length * this.speedMultiplicator * (float)this.direction;
+				float step = Time.smoothDeltaTime / this.length * this.speedMultiplicator * (float)this.direction;
 				if (this.percent <= 0.5f)
 				{
-					num *= this.percent * 2f + 0.5f;
+					step *= this.percent * 2f + 0.5f;
 				}
 				if (this.percent > 0.5f)
 				{
-					num *= (1f - this.percent) * 2f + 0.5f;
+					step *= (1f - this.percent) * 2f + 0.5f;
 				}
 				// Speed divided by 5 and clamped to 0..0.75 drives both the engine pitch and the
 				// volume.
-				float num2 = this.rb.velocity.magnitude / 5f;
-				num2 = Mathf.Clamp(num2, 0f, 0.75f);
-				this.percent += num;
+				float engineLevel = this.rb.velocity.magnitude / 5f;
+				engineLevel = Mathf.Clamp(engineLevel, 0f, 0.75f);
+				this.percent += step;
 				if (this.engineSound != null)
 				{
-					this.engineSound.ActingVariation.VarAudio.pitch = num2;
-					this.engineSound.ActingVariation.VarAudio.volume = num2;
+					this.engineSound.ActingVariation.VarAudio.pitch = engineLevel;
+					this.engineSound.ActingVariation.VarAudio.volume = engineLevel;
 				}
 				// On overshoot, the percent is clamped to the end value before the pause starts,
 				// because WaitLoop compares it to exactly 1.
@@ -177,29 +177,29 @@ public class PlatformBase : MonoBehaviour, IButton
 				{
 					this.stopSoundPlayed = false;
 					this.rb.MovePosition(this.path.GetPointOnPath(this.percent));
-					float num3 = Time.smoothDeltaTime / this.length * this.speedMultiplicator;
+					float step = Time.smoothDeltaTime / this.length * this.speedMultiplicator;
 					if (this.percent <= 0.5f)
 					{
 						// The one-way ease uses 0.3 instead of 0.5, so the ends are slower, but
 						// never zero, which would stall the platform at 0.
-						num3 *= this.percent * 2f + 0.3f;
+						step *= this.percent * 2f + 0.3f;
 					}
 					if (this.percent > 0.5f)
 					{
-						num3 *= (1f - this.percent) * 2f + 0.3f;
+						step *= (1f - this.percent) * 2f + 0.3f;
 					}
-					float num4 = this.rb.velocity.magnitude / 5f;
-					num4 = Mathf.Clamp(num4, 0f, 0.75f);
+					float engineLevel = this.rb.velocity.magnitude / 5f;
+					engineLevel = Mathf.Clamp(engineLevel, 0f, 0.75f);
 					if (this.engineSound == null)
 					{
 						this.engineSound = MasterAudio.PlaySound("engine_fork", 0f, null, 0f, null, false, false);
 					}
 					if (this.engineSound != null)
 					{
-						this.engineSound.ActingVariation.VarAudio.pitch = num4;
-						this.engineSound.ActingVariation.VarAudio.volume = num4;
+						this.engineSound.ActingVariation.VarAudio.pitch = engineLevel;
+						this.engineSound.ActingVariation.VarAudio.volume = engineLevel;
 					}
-					this.percent += num3;
+					this.percent += step;
 				}
 				else
 				{
@@ -222,27 +222,27 @@ public class PlatformBase : MonoBehaviour, IButton
 			{
 				this.stopSoundPlayed = false;
 				this.rb.MovePosition(this.path.GetPointOnPath(this.percent));
-				float num5 = Time.smoothDeltaTime / this.length * this.speedMultiplicator;
+				float step = Time.smoothDeltaTime / this.length * this.speedMultiplicator;
 				if (this.percent <= 0.5f)
 				{
-					num5 *= this.percent * 2f + 0.3f;
+					step *= this.percent * 2f + 0.3f;
 				}
 				if (this.percent > 0.5f)
 				{
-					num5 *= (1f - this.percent) * 2f + 0.3f;
+					step *= (1f - this.percent) * 2f + 0.3f;
 				}
-				float num6 = this.rb.velocity.magnitude / 5f;
-				num6 = Mathf.Clamp(num6, 0f, 0.75f);
+				float engineLevel = this.rb.velocity.magnitude / 5f;
+				engineLevel = Mathf.Clamp(engineLevel, 0f, 0.75f);
 				if (this.engineSound == null)
 				{
 					this.engineSound = MasterAudio.PlaySound("engine_fork", 0f, null, 0f, null, false, false);
 				}
 				if (this.engineSound != null)
 				{
-					this.engineSound.ActingVariation.VarAudio.pitch = num6;
-					this.engineSound.ActingVariation.VarAudio.volume = num6;
+					this.engineSound.ActingVariation.VarAudio.pitch = engineLevel;
+					this.engineSound.ActingVariation.VarAudio.volume = engineLevel;
 				}
-				this.percent -= num5;
+				this.percent -= step;
 			}
 			else
 			{

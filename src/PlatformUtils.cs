@@ -5,9 +5,9 @@ public class PlatformUtils
 {
 	public static Vector3 RotatePointAroundPivot(Vector3 point, Vector3 pivot, Vector3 angles)
 	{
-		Vector3 vector = point - pivot;
-		vector = Quaternion.Euler(angles) * vector;
-		return vector + pivot;
+		Vector3 offset = point - pivot;
+		offset = Quaternion.Euler(angles) * offset;
+		return offset + pivot;
 	}
 
 	/// <summary>

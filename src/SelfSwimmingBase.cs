@@ -45,8 +45,8 @@ public class SelfSwimmingBase : MonoBehaviour, IDeactiveVehicle
 		this.currentWPDistance = Vector3.Distance(base.transform.position, this.currentTargetPosition);
 		if (this.currentWPDistance < this.maxWPDistance)
 		{
-			float d = this.maxWPDistance - this.currentWPDistance;
-			this.currentPathDistance += d;
+			float advance = this.maxWPDistance - this.currentWPDistance;
+			this.currentPathDistance += advance;
 			if (this.currentPathDistance > this.maxPathDistance)
 			{
 				this.currentPathDistance -= this.maxPathDistance;
@@ -96,30 +96,30 @@ public class SelfSwimmingBase : MonoBehaviour, IDeactiveVehicle
 
 	private float GetAngle()
 	{
-		float x = base.transform.position.z - this.currentTargetPosition.z;
-		float y = base.transform.position.x - this.currentTargetPosition.x;
+		float dz = base.transform.position.z - this.currentTargetPosition.z;
+		float dx = base.transform.position.x - this.currentTargetPosition.x;
 		// 57.29578 converts radians to degrees. The -90 offset rotates the atan2 result onto the
 		// same reference as eulerAngles.y.
-		float num = Mathf.Atan2(x, y) * 57.29578f - 90f;
-		if (num < -180f)
+		float angle = Mathf.Atan2(dz, dx) * 57.29578f - 90f;
+		if (angle < -180f)
 		{
-			num += 360f;
+			angle += 360f;
 		}
-		return num;
+		return angle;
 	}
 
 	private float GetCarAngle()
 	{
-		float num = base.transform.eulerAngles.y;
-		if (num > 180f)
+		float yaw = base.transform.eulerAngles.y;
+		if (yaw > 180f)
 		{
-			num -= 360f;
+			yaw -= 360f;
 		}
-		if (num < -180f)
+		if (yaw < -180f)
 		{
-			num += 360f;
+			yaw += 360f;
 		}
-		return num;
+		return yaw;
 	}
 
 	public virtual void FixedUpdate()
@@ -129,8 +129,8 @@ public class SelfSwimmingBase : MonoBehaviour, IDeactiveVehicle
 		for (int i = 0; i < this.frontRayCast.Length; i++)
 		{
 			// The rays point toward the current target rather than along the boat's forward axis.
-			Vector3 vector = (base.transform.position - this.currentTargetPosition).normalized;
-			if (Physics.Raycast(this.frontRayCast[i].position, -vector, out this.hit, this.hitDistance, this.layermask))
+			Vector3 awayFromTarget = (base.transform.position - this.currentTargetPosition).normalized;
+			if (Physics.Raycast(this.frontRayCast[i].position, -awayFromTarget, out this.hit, this.hitDistance, this.layermask))
 			{
 				this.somethingInTheWay = true;
 			}
@@ -156,9 +156,9 @@ public class SelfSwimmingBase : MonoBehaviour, IDeactiveVehicle
 		}
 		// Crossing forward with up twice gives the forward direction flattened onto the horizontal
 		// plane, so the push never lifts or sinks the boat.
-		Vector3 vector2 = Vector3.Cross(base.transform.forward, Vector3.up);
-		Vector3 a = Vector3.Cross(vector2, Vector3.up);
-		this.rb.AddForceAtPosition(a * this.vehicleProperties.maxMotorTorque, this.enginePosition.position, ForceMode.Force);
+		Vector3 side = Vector3.Cross(base.transform.forward, Vector3.up);
+		Vector3 flatForward = Vector3.Cross(side, Vector3.up);
+		this.rb.AddForceAtPosition(flatForward * this.vehicleProperties.maxMotorTorque, this.enginePosition.position, ForceMode.Force);
 		this.rb.AddRelativeTorque(0f, this.steering * this.steeringForce, 0f, ForceMode.Force);
 	}
 }

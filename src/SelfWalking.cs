@@ -69,8 +69,8 @@ public class SelfWalking : MonoBehaviour, IExplosionDamage
 		{
 			Singleton<MissionManager>.Instance.MakeLevelFailedDelay(FAILREASON.KILL);
 		}
-		Transform transform = PoolManager.Pools["Particles"].Spawn("BloodSplatter");
-		transform.position = base.transform.position;
+		Transform splatter = PoolManager.Pools["Particles"].Spawn("BloodSplatter");
+		splatter.position = base.transform.position;
 		if (GameManager.Instance().useSound)
 		{
 			MasterAudio.PlaySound("squash", 1f, null, 0f, null, false, false);
@@ -93,14 +93,14 @@ public class SelfWalking : MonoBehaviour, IExplosionDamage
 
 	private void FixedUpdate()
 	{
-		bool flag = false;
+		bool blocked = false;
 		// A capsule is checked hitDistance ahead of the body, spanning from height+center above it
 		// to height-center below it. The walker pauses while anything in the layermask is there.
 		if (Physics.CheckCapsule(this.body.transform.position + base.transform.forward * this.hitDistance + base.transform.up * (this.height + this.center), this.body.transform.position + base.transform.forward * this.hitDistance - base.transform.up * (this.height - this.center), this.radius, this.layermask))
 		{
-			flag = true;
+			blocked = true;
 		}
-		if (!flag)
+		if (!blocked)
 		{
 			// reverseDirection true moves toward the path's end. At either end the position is
 			// clamped and the direction flips, so the walker ping-pongs.
@@ -175,29 +175,29 @@ public class SelfWalking : MonoBehaviour, IExplosionDamage
 	{
 		Vector3 pointOnPolyLineLength = this.movePath.GetPointOnPolyLineLength(this.currentPosition);
 		this.rb.MovePosition(pointOnPolyLineLength);
-		Vector3 vector = Vector3.zero;
+		Vector3 neighbour = Vector3.zero;
 		if (this.reverseDirection)
 		{
 			// A neighbour point 0.1 units away gives the heading. Near an end the other side is
 			// sampled so that the LookRotation vector is never zero.
 			if (this.currentPosition > 0.1f)
 			{
-				vector = this.movePath.GetPointOnPolyLineLength(this.currentPosition - 0.1f);
+				neighbour = this.movePath.GetPointOnPolyLineLength(this.currentPosition - 0.1f);
 			}
 			else
 			{
-				vector = this.movePath.GetPointOnPolyLineLength(this.currentPosition + 0.1f);
+				neighbour = this.movePath.GetPointOnPolyLineLength(this.currentPosition + 0.1f);
 			}
 		}
 		else if (this.currentPosition < this.length - 0.1f)
 		{
-			vector = this.movePath.GetPointOnPolyLineLength(this.currentPosition + 0.1f);
+			neighbour = this.movePath.GetPointOnPolyLineLength(this.currentPosition + 0.1f);
 		}
 		else
 		{
-			vector = this.movePath.GetPointOnPolyLineLength(this.currentPosition - 0.1f);
+			neighbour = this.movePath.GetPointOnPolyLineLength(this.currentPosition - 0.1f);
 		}
-		this.rb.MoveRotation(Quaternion.LookRotation(pointOnPolyLineLength - vector));
+		this.rb.MoveRotation(Quaternion.LookRotation(pointOnPolyLineLength - neighbour));
 		Vector3 localEulerAngles = this.body.localEulerAngles;
 		localEulerAngles.z = Mathf.Sin((this.currentPosition + this.randomOffset) * this.jumpFrequency / 2f) * this.jumpHigh * 20f;
 		this.body.localEulerAngles = localEulerAngles;
@@ -219,9 +219,9 @@ public class SelfWalking : MonoBehaviour, IExplosionDamage
 
 	private float GetAngle(Vector3 pA, Vector3 pB)
 	{
-		float x = pA.z - pB.z;
-		float y = pA.x - pB.x;
-		float num = Mathf.Atan2(x, y) * 57.29578f - 90f;
-		return num;
+		float dz = pA.z - pB.z;
+		float dx = pA.x - pB.x;
+		float angle = Mathf.Atan2(dz, dx) * 57.29578f - 90f;
+		return angle;
 	}
 }

@@ -24,12 +24,12 @@ public class SignBase : MonoBehaviour
 		this.text = this.text.Replace("0", "O");
 		this.text = Regex.Replace(this.text, "[^A-Z0-9]", string.Empty);
 		this.ClearContainer();
-		float num = this.elementWidth * (float)this.text.Length - this.elementWidth;
-		float num2 = -num / 2f;
+		float span = this.elementWidth * (float)this.text.Length - this.elementWidth;
+		float xOffset = -span / 2f;
 		for (int i = 0; i < this.text.Length; i++)
 		{
-			this.CreateLetter(num2, this.text[i]);
-			num2 += this.elementWidth;
+			this.CreateLetter(xOffset, this.text[i]);
+			xOffset += this.elementWidth;
 		}
 	}
 

@@ -47,8 +47,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				float num = this.magnitude;
-				return num > 1E-05f ? this / num : zero;
+				float length = this.magnitude;
+				return length > 1E-05f ? this / length : zero;
 			}
 		}
 
@@ -72,8 +72,8 @@ namespace UnityEngine
 		/// </summary>
 		public static float Angle(Vector3 pFrom, Vector3 pTo)
 		{
-			float num = Mathf.Clamp(Dot(pFrom.normalized, pTo.normalized), -1f, 1f);
-			return (float)(Math.Acos(num) * 180.0 / Math.PI);
+			float cos = Mathf.Clamp(Dot(pFrom.normalized, pTo.normalized), -1f, 1f);
+			return (float)(Math.Acos(cos) * 180.0 / Math.PI);
 		}
 
 		public static Vector3 operator +(Vector3 pA, Vector3 pB)
@@ -131,8 +131,8 @@ namespace UnityEngine
 
 		public static Quaternion AngleAxis(float pAngle, Vector3 pAxis)
 		{
-			Vector3 vector = pAxis.normalized * (float)Math.Sin(pAngle * Math.PI / 360.0);
-			return new Quaternion(vector.x, vector.y, vector.z, (float)Math.Cos(pAngle * Math.PI / 360.0));
+			Vector3 axis = pAxis.normalized * (float)Math.Sin(pAngle * Math.PI / 360.0);
+			return new Quaternion(axis.x, axis.y, axis.z, (float)Math.Cos(pAngle * Math.PI / 360.0));
 		}
 
 		/// <summary>
@@ -217,8 +217,8 @@ namespace UnityEngine
 
 		private static float Degrees(float pRadians)
 		{
-			float num = (float)(pRadians * 180.0 / Math.PI) % 360f;
-			return num < 0f ? num + 360f : num;
+			float degrees = (float)(pRadians * 180.0 / Math.PI) % 360f;
+			return degrees < 0f ? degrees + 360f : degrees;
 		}
 
 		public static Quaternion operator *(Quaternion pA, Quaternion pB)
