@@ -137,7 +137,7 @@ public class PlatformBase : MonoBehaviour, IButton
 				// The step is scaled by path length so that speed is uniform in world units. The
 				// ease factor is 0.5 at the ends and 1.5 at the middle, so for example percent
 				// 0.25 gives ×1.0.
-				float step = Time.smoothDeltaTime / this.length * this.speedMultiplicator * (float)this.direction;
+				float step = Time.smoothDeltaTime / this.length * this.speedMultiplicator * this.direction;
 				if (this.percent <= 0.5f)
 				{
 					step *= this.percent * 2f + 0.5f;

@@ -24,7 +24,7 @@ public class SignBase : MonoBehaviour
 		this.text = this.text.Replace("0", "O");
 		this.text = Regex.Replace(this.text, "[^A-Z0-9]", string.Empty);
 		this.ClearContainer();
-		float span = this.elementWidth * (float)this.text.Length - this.elementWidth;
+		float span = this.elementWidth * this.text.Length - this.elementWidth;
 		float xOffset = -span / 2f;
 		for (int i = 0; i < this.text.Length; i++)
 		{
