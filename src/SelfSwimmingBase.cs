@@ -98,9 +98,8 @@ public class SelfSwimmingBase : MonoBehaviour, IDeactiveVehicle
 	{
 		float dz = base.transform.position.z - this.currentTargetPosition.z;
 		float dx = base.transform.position.x - this.currentTargetPosition.x;
-		// 57.29578 converts radians to degrees. The -90 offset rotates the atan2 result onto the
-		// same reference as eulerAngles.y.
-		float angle = Mathf.Atan2(dz, dx) * 57.29578f - 90f;
+		// The -90 offset rotates the atan2 result onto the same reference as eulerAngles.y.
+		float angle = Mathf.Atan2(dz, dx) * Mathf.Rad2Deg - 90f;
 		if (angle < -180f)
 		{
 			angle += 360f;

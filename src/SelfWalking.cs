@@ -221,7 +221,7 @@ public class SelfWalking : MonoBehaviour, IExplosionDamage
 	{
 		float dz = pA.z - pB.z;
 		float dx = pA.x - pB.x;
-		float angle = Mathf.Atan2(dz, dx) * 57.29578f - 90f;
+		float angle = Mathf.Atan2(dz, dx) * Mathf.Rad2Deg - 90f;
 		return angle;
 	}
 }

@@ -236,6 +236,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Rad2Deg = 57.29578f;
+
 		/// <summary>
 		/// 1 for zero and above, -1 below, as Unity's is.
 		/// </summary>
