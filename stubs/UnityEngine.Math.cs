@@ -131,8 +131,8 @@ namespace UnityEngine
 
 		public static Quaternion AngleAxis(float pAngle, Vector3 pAxis)
 		{
-			Vector3 axis = pAxis.normalized * (float)Math.Sin(pAngle * Math.PI / 360.0);
-			return new Quaternion(axis.x, axis.y, axis.z, (float)Math.Cos(pAngle * Math.PI / 360.0));
+			Vector3 vectorPart = pAxis.normalized * (float)Math.Sin(pAngle * Math.PI / 360.0);
+			return new Quaternion(vectorPart.x, vectorPart.y, vectorPart.z, (float)Math.Cos(pAngle * Math.PI / 360.0));
 		}
 
 		/// <summary>
